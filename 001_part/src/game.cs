@@ -264,6 +264,7 @@ public class game : MonoBehaviour
 	
 	public void RestartLevel () 
 	{	
+		Retry();
 	}
 	
 	public void LoadNewLevel () 

@@ -1,0 +1,59 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>Plays the engine's part for the tests, on the example's scene 0.</summary>
+static class Play
+{
+	public static Scene0 Fresh(Action before = null)
+	{
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+		before?.Invoke();
+		MainMenu.currentLevel = 1;
+		Application.levelLoader = level => { if (level == 0) Scene0.Build(); };
+		var s = Scene0.Build();
+		s.menu.skip(false);
+		Engine.Frame(0.1f);
+		return s;
+	}
+
+	/// <summary>From the start menu through the level select into a level.</summary>
+	public static Scene0 Level(int level, Action before = null)
+	{
+		var s = Fresh(before);
+		Click(s.playButton);
+		Click(level == 1 ? s.level1Button : s.level2Button);
+		Run(0.2f);
+		return s;
+	}
+
+	public static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds - 0.001f; t += 0.1f)
+			Engine.Frame(0.1f);
+	}
+
+	public static void Click(Button button) =>
+		ExecuteEvents.Execute(button.gameObject, new BaseEventData(null), ExecuteEvents.submitHandler);
+
+	public static void Touch(params Vector3[] points) =>
+		Input.touches = Array.ConvertAll(points, p => new Touch { position = p });
+
+	/// <summary>Drives the vehicle at a velocity for a time, then stops it.</summary>
+	public static void Drive(Scene0 s, float speed, float seconds)
+	{
+		s.body.velocity = new Vector3(0, 0, speed);
+		Run(seconds);
+		s.body.velocity = Vector3.zero;
+	}
+
+	public static GameObject Obstacle(string tag, Vector3 position)
+	{
+		var go = new GameObject(tag) { tag = tag };
+		go.transform.position = position;
+		go.AddComponent<Collider>();
+		return go;
+	}
+}
