@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Plays the engine's part for the tests, on the example's scene 0.</summary>
 static class Play
@@ -55,5 +58,15 @@ static class Play
 		go.transform.position = position;
 		go.AddComponent<Collider>();
 		return go;
+	}
+
+	/// <summary>What an action logs, to standard output and error.</summary>
+	public static string Log(Action action)
+	{
+		TextWriter output = Console.Out, error = Console.Error, log = new StringWriter();
+		Console.SetOut(log);
+		Console.SetError(log);
+		try { action(); } finally { Console.SetOut(output); Console.SetError(error); }
+		return log.ToString();
 	}
 }
