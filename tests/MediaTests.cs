@@ -18,6 +18,7 @@ public class MediaTests
 		button.AddComponent<RectTransform>();
 		var control = button.AddComponent<ButtonControl>();
 		(control.idleAnim, control.hoverOverAnim, control.clickAnim) = (Clip("idle"), Clip("hover"), Clip("click"));
+		control.prefab = new GameObject("Spark").transform;
 		Play.Click(s.playButton);
 		Engine.Frame(0.1f);
 		var wrapper = button.transform.parent;
@@ -30,11 +31,13 @@ public class MediaTests
 		ExecuteEvents.Execute(button, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
 		Assert.Equal("click", animation.playing);
 		Assert.Single(s.sfx.audioSources);
+		Assert.Equal(Vector3.zero, button.transform.FindChild("Spark(Clone)").localPosition);
 		Engine.Frame(0.1f);
 		Assert.False(s.menu.environment.gameObject.activeSelf);
 		Play.Run(1);
 		Assert.True(s.menu.environment.gameObject.activeSelf);
 		Assert.Same(control, ButtonControl.lastButtonPressed);
+		Assert.Null(button.transform.FindChild("Spark(Clone)"));
 	}
 
 	[Fact]

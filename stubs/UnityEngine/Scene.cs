@@ -41,11 +41,12 @@ namespace UnityEngine
 					b.awoken = b.started = false;
 				copy.components.Add(k);
 			}
-			copy.transform.parentT = null;
+			// A child keeps its local values under the copied parent; the top copy stands where the original does.
+			copy.transform.parentT = parent;
+			parent?.children.Add(copy.transform);
 			copy.transform.children = new List<Transform>();
-			copy.transform.SetParent(parent);
-			copy.transform.localPosition = source.transform.localPosition;
-			copy.transform.localRotation = source.transform.localRotation;
+			if (parent is null)
+				(copy.transform.localPosition, copy.transform.localRotation) = (source.transform.position, source.transform.rotation);
 			foreach (Transform child in source.transform)
 				Clone(child.gameObject, copy.transform);
 			copy.SetActive(source.activeSelf);
