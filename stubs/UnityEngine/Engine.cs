@@ -75,8 +75,10 @@ namespace UnityEngine
 			Application.loadedLevel = 0;
 		}
 
-		internal static IEnumerable<Behaviour> Live() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.enabled && b.awoken);
+		/// <summary>The components of type T on active objects.</summary>
+		internal static IEnumerable<T> Components<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>());
+
+		internal static IEnumerable<Behaviour> Live() => Components<Behaviour>().Where(b => b.enabled && b.awoken);
 
 		static bool Alive(Behaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 

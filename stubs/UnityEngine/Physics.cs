@@ -50,8 +50,7 @@ namespace UnityEngine
 	{
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		internal static IEnumerable<Collider> Colliders() =>
-			Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>());
+		internal static IEnumerable<Collider> Colliders() => Engine.Components<Collider>();
 
 		/// <summary>A vehicle's own root: the nearest object up the hierarchy with a Rigidbody, else the top.</summary>
 		internal static Transform Body(Transform t)
@@ -64,7 +63,7 @@ namespace UnityEngine
 
 		internal static void Step()
 		{
-			foreach (var body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(r => r).ToList())
+			foreach (var body in Engine.Components<Rigidbody>().ToList())
 				body.transform.position += body.velocity * Time.deltaTime;
 
 			var solid = Colliders().Where(c => !c.isTrigger && !(c is WheelCollider)).ToList();

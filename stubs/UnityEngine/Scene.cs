@@ -56,7 +56,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0) => Engine.destroys.Add((obj, Time.time + t));
 
 		public static Object FindObjectOfType(Type type) =>
-			Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+			Engine.Components<Component>().FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public sealed class GameObject : Object
