@@ -2,22 +2,20 @@
 // and a velocity on the vehicle in place of the wheels' physics) and prints what the game's code produced.
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 static class Program
 {
 	static Scene0 s;
 
+	/// <summary>Runs frames, then follows the scene that a reload may have built.</summary>
 	static void Run(float seconds)
 	{
-		for (float t = 0; t < seconds - 0.001f; t += 0.1f)
-			Engine.Frame(0.1f);
+		Scene0.Run(seconds);
 		s = Scene0.Current;
 	}
 
-	static void Click(Button button) =>
-		ExecuteEvents.Execute(button.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
+	static void Click(Button button) => Scene0.Click(button);
 
 	static void Main()
 	{

@@ -2,6 +2,7 @@
 // inactive root, with the fields that the inspector would set, then the root is activated. Clips, sprites and
 // textures are blank placeholders.
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
@@ -32,6 +33,17 @@ public class Scene0
 		rootObject.SetActive(true);
 		return scene;
 	}
+
+	/// <summary>Runs frames of a tenth of a second for a time.</summary>
+	public static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds - 0.001f; t += 0.1f)
+			Engine.Frame(0.1f);
+	}
+
+	/// <summary>A click on a UI Button, as the event system submits it.</summary>
+	public static void Click(Button button) =>
+		ExecuteEvents.Execute(button.gameObject, new BaseEventData(EventSystem.current), ExecuteEvents.submitHandler);
 
 	public static AudioClip Clip(string name) => new AudioClip { name = name, length = 1 };
 

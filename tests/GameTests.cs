@@ -10,7 +10,7 @@ public class GameTests
 		var s = Play.Level(1);
 		Play.Touch(s.buttons[2].transform.position);
 		s.wheel.totalSpin = 180;
-		Play.Run(0.3f);
+		Scene0.Run(0.3f);
 		Assert.Equal(300, s.car.backLeft.motorTorque);
 		Assert.Equal(0, s.car.backLeft.brakeTorque);
 		Assert.Equal(15, s.car.frontLeft.steerAngle, 3);
@@ -22,15 +22,15 @@ public class GameTests
 		var s = Play.Level(1);
 		s.menu.steeringToggled();
 		Play.Touch(s.buttons[1].transform.position, s.buttons[2].transform.position, s.buttons[3].transform.position);
-		Play.Run(1);
+		Scene0.Run(1);
 		Assert.Equal(-300, s.car.frontRight.motorTorque);
 		Assert.Equal(30, s.car.frontRight.steerAngle, 3);
 		Input.keys.Add(KeyCode.Space);
-		Play.Run(0.1f);
+		Scene0.Run(0.1f);
 		Assert.Equal((1000f, 0f), (s.car.frontRight.brakeTorque, s.car.frontRight.motorTorque));
 		Input.keys.Clear();
 		s.car.outOfTime = true;
-		Play.Run(0.1f);
+		Scene0.Run(0.1f);
 		Assert.Equal((0f, 0f), (s.car.frontRight.brakeTorque, s.car.frontRight.motorTorque));
 	}
 
@@ -48,7 +48,7 @@ public class GameTests
 		Assert.Equal(0, s.car.frontLeft.motorTorque);
 		Assert.Equal(1, PlayerPrefs.GetInt("showAds"));
 		float left = s.game.timeLeft;
-		Play.Run(0.5f);
+		Scene0.Run(0.5f);
 		Assert.Equal(left, s.game.timeLeft);
 	}
 
@@ -57,7 +57,7 @@ public class GameTests
 	{
 		var s = Play.Level(1, () => PlayerPrefs.SetInt("sound", 0));
 		Play.Obstacle("wall", s.car.frontLeft.transform.position).GetComponent<Collider>().isTrigger = true;
-		Play.Run(0.2f);
+		Scene0.Run(0.2f);
 		Assert.True(s.car.crashed && s.game.tryAgain.rendering);
 		Assert.False(s.game.GetComponent<AudioSource>().isPlaying);
 	}
@@ -87,10 +87,10 @@ public class GameTests
 	{
 		var s = Play.Level(1);
 		s.game.timeLeft = 125.7f;
-		Play.Run(0.2f);
+		Scene0.Run(0.2f);
 		Assert.Equal("02:05", s.game.timerText.text);
 		s.game.timeLeft = 0.05f;
-		Play.Run(0.3f);
+		Scene0.Run(0.3f);
 		Assert.Equal(0, s.game.timeLeft);
 		Assert.True(s.car.outOfTime && s.game.camscript.gameover && s.game.tryAgain.rendering);
 	}
@@ -101,7 +101,7 @@ public class GameTests
 		var s = Play.Level(1);
 		Play.Drive(s, 10, 2);
 		Assert.False(s.game.carParked);
-		Play.Run(0.3f);
+		Scene0.Run(0.3f);
 		Assert.True(s.game.carParked && s.car.clear && s.game.endScreen.rendering);
 		Assert.False(s.menu.gameScreen.rendering);
 		Assert.Equal(1000, s.car.backLeft.brakeTorque);
@@ -123,10 +123,10 @@ public class GameTests
 			});
 			Play.Obstacle("Untagged", new Vector3(0, 0, 40)).AddComponent<Garage>().parkTrailer = true;
 			Play.Drive(s, 10, 2);
-			Play.Run(0.3f);
+			Scene0.Run(0.3f);
 			Assert.Equal(scene == 0, s.car.clear);
 			trailer.transform.position = new Vector3(0, 0, 40);
-			Play.Run(0.3f);
+			Scene0.Run(0.3f);
 			Assert.True(s.game.trailerParked && s.car.clear);
 		}
 	}
@@ -136,7 +136,7 @@ public class GameTests
 	{
 		var s = Play.Level(1);
 		Play.Drive(s, 10, 2);
-		Play.Run(s.game.timerDelay + 0.6f);
+		Scene0.Run(s.game.timerDelay + 0.6f);
 		var next = Scene0.Current;
 		Assert.NotSame(s, next);
 		Assert.Equal(2, MainMenu.currentLevel);
@@ -151,7 +151,7 @@ public class GameTests
 		var s = Play.Level(2, () => PlayerPrefs.SetInt("Progress", 1));
 		Play.Drive(s, 10, 0.7f);
 		Assert.True(s.car.crashed && s.game.tryAgain.rendering);
-		Play.Run(s.game.timerDelay + 0.3f);
+		Scene0.Run(s.game.timerDelay + 0.3f);
 		var again = Scene0.Current;
 		Assert.NotSame(s, again);
 		Assert.Equal(2, MainMenu.currentLevel);
@@ -164,22 +164,22 @@ public class GameTests
 	public void PauseFreezesRetryReplaysHomeShowsTheMenu()
 	{
 		var s = Play.Level(1);
-		Play.Click(s.pauseButton);
+		Scene0.Click(s.pauseButton);
 		float left = s.game.timeLeft;
-		Play.Run(0.5f);
+		Scene0.Run(0.5f);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(left, s.game.timeLeft);
 		Assert.True(s.game.camscript.ispaused);
 		Assert.Equal(new Vector3(0, 4, 20), Camera.main.transform.position);
-		Play.Click(s.pauseButton);
+		Scene0.Click(s.pauseButton);
 		Assert.Equal(1, Time.timeScale);
 		s.game.Retry();
-		Play.Run(0.2f);
+		Scene0.Run(0.2f);
 		var again = Scene0.Current;
 		Assert.True(again.menu.gameScreen.rendering && again.menu.environment.gameObject.activeSelf);
-		Play.Click(again.pauseButton);
-		Play.Click(again.homeButton);
-		Play.Run(0.2f);
+		Scene0.Click(again.pauseButton);
+		Scene0.Click(again.homeButton);
+		Scene0.Run(0.2f);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Scene0.Current.menu.startMenu.rendering);
 		Assert.False(Scene0.Current.menu.gameScreen.rendering);

@@ -19,7 +19,7 @@ public class MediaTests
 		var control = button.AddComponent<ButtonControl>();
 		(control.idleAnim, control.hoverOverAnim, control.clickAnim) = (Clip("idle"), Clip("hover"), Clip("click"));
 		control.prefab = new GameObject("Spark").transform;
-		Play.Click(s.playButton);
+		Scene0.Click(s.playButton);
 		Engine.Frame(0.1f);
 		var wrapper = button.transform.parent;
 		Assert.Equal(("Level1", s.menu.levelSelect.transform), (wrapper.name, wrapper.parent));
@@ -34,7 +34,7 @@ public class MediaTests
 		Assert.Equal(Vector3.zero, button.transform.FindChild("Spark(Clone)").localPosition);
 		Engine.Frame(0.1f);
 		Assert.False(s.menu.environment.gameObject.activeSelf);
-		Play.Run(1);
+		Scene0.Run(1);
 		Assert.True(s.menu.environment.gameObject.activeSelf);
 		Assert.Same(control, ButtonControl.lastButtonPressed);
 		Assert.Null(button.transform.FindChild("Spark(Clone)"));
@@ -49,10 +49,10 @@ public class MediaTests
 		slide.damp = 0.2f;
 		Engine.Frame(0.1f);
 		Assert.Equal(100 - Screen.width, slide.transform.position.x);
-		Play.Run(2);
+		Scene0.Run(2);
 		Assert.Equal(new Vector3(100, 50, 0), slide.transform.position);
 		slide.startExitAnimations();
-		Play.Run(2);
+		Scene0.Run(2);
 		Assert.Equal(100 - Screen.width, slide.transform.position.x);
 	}
 
@@ -121,7 +121,7 @@ public class MediaTests
 		PlaySFX.volume = 0.5f;
 		Engine.Frame(0.1f);
 		Assert.Equal((0.5f, 0.5f), (PlayerPrefs.GetFloat("SFXVolume"), horn.volume));
-		Play.Run(1.2f);
+		Scene0.Run(1.2f);
 		Assert.Empty(sfx.audioSources);
 		Assert.Null(sfx.GetComponent<AudioSource>());
 	}
@@ -135,7 +135,7 @@ public class MediaTests
 		new GameObject("B").AddComponent<PlayTCISFX>().sfx = Scene0.Clip("b");
 		Engine.Frame(0.1f);
 		Assert.Single(sfx.audioSources);
-		Play.Run(0.3f);
+		Scene0.Run(0.3f);
 		Assert.Equal(2, sfx.audioSources.Count);
 	}
 
@@ -153,11 +153,11 @@ public class MediaTests
 		var spin = Animated("Spin");
 		spin.loop = true;
 		spin.play("Spin");
-		Play.Run(0.5f);
+		Scene0.Run(0.5f);
 		Assert.Equal(0.5f, spin.animation["Spin"].time, 3);
 		Assert.False(spin.animationDone);
 		Assert.Equal("Spin", spin.animation.playing);
-		Play.Run(0.7f);
+		Scene0.Run(0.7f);
 		Assert.True(spin.animationDone);
 		Assert.InRange(spin.animation["Spin"].time, 0, 0.3f);
 	}
@@ -173,7 +173,7 @@ public class MediaTests
 		pong.pingPong = true;
 		pong.play("Pong");
 		Assert.Equal(0.5f, half.animation["Half"].time);
-		Play.Run(1.5f);
+		Scene0.Run(1.5f);
 		Assert.InRange(half.animation["Half"].time, 1, 1.11f);
 		Assert.Equal(0.5f, pong.animation["Pong"].time, 1);
 	}

@@ -28,7 +28,7 @@ public class MenuTests
 	public void StartMenuGivesWayToTheLevelSelect()
 	{
 		var s = Play.Fresh();
-		Play.Click(s.playButton);
+		Scene0.Click(s.playButton);
 		Assert.False(s.menu.startMenu.rendering || s.playButton.gameObject.activeSelf);
 		Assert.True(s.menu.levelSelect.rendering && s.level1Button.gameObject.activeInHierarchy);
 	}
@@ -115,7 +115,7 @@ public class MenuTests
 	{
 		var s = Play.Fresh();
 		Play.Touch(new Vector3(500, 500, 0));
-		Play.Run(0.2f);
+		Scene0.Run(0.2f);
 		Assert.All(s.buttons, b => Assert.Equal(0, b.state));
 	}
 
@@ -153,7 +153,7 @@ public class MenuTests
 			TouchAround(degrees);
 		Assert.Equal((-360f, 0f), (s.wheel.totalSpin, s.wheel.spinAmount));
 		Play.Touch(new Vector3(800, 230, 0));
-		Play.Run(0.2f);
+		Scene0.Run(0.2f);
 		Assert.False(s.wheel.pushing);
 		Assert.Equal(0, s.wheel.spinAmount);
 	}

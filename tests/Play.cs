@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -26,20 +24,11 @@ static class Play
 	public static Scene0 Level(int level, Action before = null)
 	{
 		var s = Fresh(before);
-		Click(s.playButton);
-		Click(level == 1 ? s.level1Button : s.level2Button);
-		Run(0.2f);
+		Scene0.Click(s.playButton);
+		Scene0.Click(level == 1 ? s.level1Button : s.level2Button);
+		Scene0.Run(0.2f);
 		return s;
 	}
-
-	public static void Run(float seconds)
-	{
-		for (float t = 0; t < seconds - 0.001f; t += 0.1f)
-			Engine.Frame(0.1f);
-	}
-
-	public static void Click(Button button) =>
-		ExecuteEvents.Execute(button.gameObject, new BaseEventData(null), ExecuteEvents.submitHandler);
 
 	public static void Touch(params Vector3[] points) =>
 		Input.touches = Array.ConvertAll(points, p => new Touch { position = p });
@@ -48,7 +37,7 @@ static class Play
 	public static void Drive(Scene0 s, float speed, float seconds)
 	{
 		s.body.velocity = new Vector3(0, 0, speed);
-		Run(seconds);
+		Scene0.Run(seconds);
 		s.body.velocity = Vector3.zero;
 	}
 
