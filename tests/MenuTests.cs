@@ -136,13 +136,19 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void DraggingOnTheLeftHalfTurnsTheWheel()
+	public void DraggingOnTheLeftHalfTurnsTheWheelEitherWayAcrossTheWrap()
 	{
 		var s = Play.Fresh();
 		TouchAround(45);
 		TouchAround(135);
 		Assert.Equal(-90, s.wheel.totalSpin, 1);
 		Assert.Equal(0.375f, s.wheel.spinAmount, 3);
+		// Released, then dragged clockwise across 3 o'clock, through the wrap at 0/360.
+		Play.Touch();
+		Scene0.Run(0.2f);
+		foreach (var degrees in new[] { 40, 10, 340, 310 })
+			TouchAround(degrees);
+		Assert.Equal(0, s.wheel.totalSpin, 1);
 	}
 
 	[Fact]

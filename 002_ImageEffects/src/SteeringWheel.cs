@@ -120,11 +120,11 @@ public class SteeringWheel : MonoBehaviour
 		float previousAngle = angle;
 		float currentAngle = calculateAngle();
 		
-		// Handles the wrap at 0/360: 350→10 gives +20, not -340.
+		// Handles the wrap at 0/360: 350→10 gives +20, not -340, and 10→340 gives -30.
 		if(previousAngle > 270 && currentAngle < 90)
 			offset = 360 - previousAngle + currentAngle;
 		else if(previousAngle < 90 && currentAngle > 270)		   
-		   offset = -previousAngle - (currentAngle - 360);
+		   offset = currentAngle - 360 - previousAngle;
 		else   
 			offset = currentAngle - previousAngle;
 		
