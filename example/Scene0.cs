@@ -168,13 +168,17 @@ public class Scene0
 		string[] names = { "Left", "Right", "Forward", "Backward" };
 		Vector3[] places = { new Vector3(100, 100, 0), new Vector3(250, 100, 0), new Vector3(900, 100, 0), new Vector3(900, 250, 0) };
 		buttons = new UIButton[4];
-		menu.buttonImages = new Image[4];
+		var images = new Image[4];
 		for (int i = 0; i < 4; i++)
 		{
 			buttons[i] = Make(names[i], car.buttons.transform, places[i]).AddComponent<UIButton>();
-			menu.buttonImages[i] = buttons[i].gameObject.AddComponent<Image>();
+			images[i] = buttons[i].gameObject.AddComponent<Image>();
 		}
-		menu.buttonsSteering = buttons;
+		// The wheel stands in for Left and Right; the scene is left as wheel mode, the mode Start keeps by default.
+		menu.buttonsSteering = new[] { buttons[0], buttons[1] };
+		menu.buttonImages = new[] { images[0], images[1] };
+		for (int i = 0; i < 2; i++)
+			buttons[i].enabled = images[i].enabled = false;
 
 		sfx = Make("SFX", null, Vector3.zero).AddComponent<PlaySFX>();
 		sfx.audioClips = new[] { Clip("click") };

@@ -70,15 +70,19 @@ public class MenuTests
 	[Fact]
 	public void SteeringTogglesBetweenButtonsAndWheel()
 	{
-		var s = Play.Fresh();
+		var s = Play.Level(1);
+		Assert.False(s.buttons[0].enabled || s.menu.buttonImages[1].enabled);
 		s.menu.steeringToggled();
 		Assert.False(s.menu.wheel.gameObject.activeSelf);
-		Assert.True(s.menu.toggleSteering && s.buttons[0].enabled && s.menu.buttonImages[3].enabled);
+		Assert.True(s.menu.toggleSteering && s.buttons[0].enabled && s.menu.buttonImages[1].enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("Steering"));
 		s.menu.steeringToggled();
 		Assert.True(s.menu.wheel.gameObject.activeSelf);
-		Assert.False(s.menu.toggleSteering || s.buttons[0].enabled || s.menu.buttonImages[3].enabled);
+		Assert.False(s.menu.toggleSteering || s.buttons[0].enabled || s.buttons[1].enabled || s.menu.buttonImages[1].enabled);
 		Assert.Equal(0, PlayerPrefs.GetInt("Steering"));
+		Play.Touch(s.buttons[2].transform.position);
+		Scene0.Run(0.3f);
+		Assert.Equal(300, s.car.backLeft.motorTorque);
 	}
 
 	[Fact]
@@ -97,17 +101,17 @@ public class MenuTests
 	public void ATouchNearAButtonPressesItDownHeldAndUp()
 	{
 		var s = Play.Fresh();
-		var left = s.buttons[0];
-		Play.Touch(left.transform.position + new Vector3(30, 0, 0));
+		var forward = s.buttons[2];
+		Play.Touch(forward.transform.position + new Vector3(30, 0, 0));
 		Engine.Frame(0.1f);
-		Assert.Equal((1, 0.9f), (left.state, left.transform.localScale.x));
+		Assert.Equal((1, 0.9f), (forward.state, forward.transform.localScale.x));
 		Engine.Frame(0.1f);
-		Assert.Equal(2, left.state);
+		Assert.Equal(2, forward.state);
 		Play.Touch();
 		Engine.Frame(0.1f);
-		Assert.Equal((3, 1f), (left.state, left.transform.localScale.x));
+		Assert.Equal((3, 1f), (forward.state, forward.transform.localScale.x));
 		Engine.Frame(0.1f);
-		Assert.Equal(0, left.state);
+		Assert.Equal(0, forward.state);
 	}
 
 	[Fact]
