@@ -74,13 +74,14 @@ public class MediaTests
 	}
 
 	[Fact]
-	public void AClickMaskWithoutATextureLogsItsError()
+	public void AClickMaskWithoutATextureLogsItsErrorAndLetsEveryHitThrough()
 	{
 		Engine.Reset();
 		var go = new GameObject("Mask");
 		go.AddComponent<Image>().sprite = Sprite.Create(null, new Rect(0, 0, 1, 1), new Vector2(0, 0));
-		go.AddComponent<AlphaButtonClickMask>();
+		var mask = go.AddComponent<AlphaButtonClickMask>();
 		Assert.Contains("readbale Texture2D", Play.Log(() => Engine.Frame(0.1f)));
+		Assert.True(mask.IsRaycastLocationValid(new Vector2(0.5f, 0.5f), null));
 	}
 
 	[Fact]

@@ -6,7 +6,8 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter {
 	protected Image _image;
 	
 	/// <summary>
-	/// GetPixels32 throws on an unreadable texture; the failure is only logged.
+	/// GetPixels32 throws on an unreadable texture; the failure is logged and the mask turns itself
+	/// off, so that every hit goes through.
 	/// </summary>
 	public void Start () {
 		_image = GetComponent<Image>();
@@ -26,10 +27,12 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter {
 		
 		if (ok == false) {
 			Debug.LogError("This script need an Image with a readbale Texture2D to work.");
+			enabled = false;
 		}
 	}
 	
 	public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) {
+		if (!enabled) return true;
 
 		Vector2 local;
 		RectTransformUtility.ScreenPointToLocalPointInRectangle(_image.rectTransform, sp, eventCamera, out local);

@@ -19,7 +19,7 @@ public class ButtonAnimationControl : MonoBehaviour
 	public bool randomStartTime = true;	bool previousEnter = true;
 	public float damp = 1;
 	/// <summary>
-	/// Every started instance is added here and never removed, so destroyed ones stay in the list.
+	/// Every started instance is added here; destroyed ones are dropped when the exit animations run.
 	/// </summary>
 	public static ArrayList buttonAnimationControls = new ArrayList();
     void Start()
@@ -51,7 +51,7 @@ public class ButtonAnimationControl : MonoBehaviour
 				ar.Add(b);
 			}
 		}
-		ar.CopyTo(buttonAnimationControls.ToArray());
+		buttonAnimationControls = ar;
 	}
     
     public void startEnterAnimation()
@@ -106,11 +106,11 @@ public class ButtonAnimationControl : MonoBehaviour
         }
         else if(enterDirection == EnterDirection.Top)
     	{
-    		startPos = endPos + Vector3.up * Screen.width;
+    		startPos = endPos + Vector3.up * Screen.height;
     	}
     	else if(enterDirection == EnterDirection.Bottom)
     	{
-    		startPos = endPos + Vector3.down * Screen.width;
+    		startPos = endPos + Vector3.down * Screen.height;
     	}
         initialized = true;
     }

@@ -160,7 +160,7 @@ public class MainMenu : MonoBehaviour
     private void Start()
     {
         instance = this;
-        sound = true;
+        sound = PlayerPrefs.GetInt("sound") == 1;
         stageselection = false;
         showAds();
         //-----------SKIP--------------
@@ -743,7 +743,7 @@ public class MainMenu : MonoBehaviour
             }
             else
             {
-                if (GUI.Button(new Rect(originalWid - 604, originalHeig - 586, 154, 219), string.Empty, STG11loackstyle))
+                if (GUI.Button(new Rect(originalWid - 575, originalHeig - 586, 154, 219), string.Empty, STG11loackstyle))
                 {
                 }
             }

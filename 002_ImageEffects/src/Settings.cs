@@ -4,12 +4,12 @@ public class Settings : MonoBehaviour
 {
 	/// <summary>
 	/// Edge states: 0 idle, 1 pressed this frame, 2 held, 3 released this frame. Input
-	/// true,true,false,false gives 1,2,3,0.
+	/// true,true,false,false gives 1,2,3,0; a press right after a release gives 1 again.
 	/// </summary>
 	public static int returnState(bool action, int state)
 	{
 		
-		if(action && state == 0) state = 1;
+		if(action && (state == 0 || state == 3)) state = 1;
 		
 		else
 		{
