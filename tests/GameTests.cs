@@ -132,26 +132,37 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ParkingLoadsTheNextLevelAfterTheDelay()
+	public void ParkingLoadsTheNextLevelAfterTheDelayUnlessItIsTheLastSceneOrLevel()
 	{
-		var s = Play.Level(1);
-		Play.Drive(s, 10, 2);
-		Scene0.Run(s.game.timerDelay + 0.6f);
-		var next = Scene0.Current;
-		Assert.NotSame(s, next);
+		foreach (var (scene, level) in new[] { (0, 2), (1, 1) })
+		{
+			var s = Play.Level(1, () => Application.loadedLevel = scene);
+			Play.Drive(s, 10, 2);
+			Scene0.Run(s.game.timerDelay + 0.6f);
+			var next = Scene0.Current;
+			Assert.NotSame(s, next);
+			Assert.Equal(level, MainMenu.currentLevel);
+			Assert.Equal((level - 1, level - 1), (PlayerPrefs.GetInt("Progress"), PlayerPrefs.GetInt("Stageenables")));
+			Assert.True(next.menu.gameScreen.rendering);
+			Assert.Equal(next.starts[level - 1].position, next.car.transform.position);
+		}
+		var last = Play.Level(2, () => PlayerPrefs.SetInt("Progress", 1));
+		last.car.transform.position = new Vector3(0, 0, 20);
+		Scene0.Run(last.game.timerDelay + 0.6f);
 		Assert.Equal(2, MainMenu.currentLevel);
-		Assert.Equal((1, 1), (PlayerPrefs.GetInt("Progress"), PlayerPrefs.GetInt("Stageenables")));
-		Assert.True(next.menu.gameScreen.rendering);
-		Assert.Equal(next.starts[1].position, next.car.transform.position);
+		Assert.Equal(Scene0.Current.starts[1].position, Scene0.Current.car.transform.position);
 	}
 
 	[Fact]
-	public void CrashRestartsTheSameLevelAfterTheDelay()
+	public void CrashRestartsTheSameLevelAfterTheDelayEvenIfTheVehicleThenParks()
 	{
 		var s = Play.Level(2, () => PlayerPrefs.SetInt("Progress", 1));
 		Play.Drive(s, 10, 0.7f);
 		Assert.True(s.car.crashed && s.game.tryAgain.rendering);
-		Scene0.Run(s.game.timerDelay + 0.3f);
+		s.car.transform.position = new Vector3(0, 0, 20);
+		Scene0.Run(0.3f);
+		Assert.False(s.car.clear || s.game.endScreen.rendering);
+		Scene0.Run(s.game.timerDelay);
 		var again = Scene0.Current;
 		Assert.NotSame(s, again);
 		Assert.Equal(2, MainMenu.currentLevel);

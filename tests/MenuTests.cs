@@ -61,10 +61,10 @@ public class MenuTests
 	public void ProgressNeverGoesDown()
 	{
 		var s = Play.Fresh(() => PlayerPrefs.SetInt("Progress", 5));
-		MainMenu.currentLevel = 3;
+		MainMenu.currentLevel = 1;
 		s.menu.nextLevel();
 		Assert.Equal(5, PlayerPrefs.GetInt("Progress"));
-		Assert.Equal(4, MainMenu.currentLevel);
+		Assert.Equal(2, MainMenu.currentLevel);
 	}
 
 	[Fact]

@@ -13,6 +13,7 @@ static class Play
 		PlayerPrefs.DeleteAll();
 		before?.Invoke();
 		MainMenu.currentLevel = 1;
+		Application.levelCount = 2;
 		Application.levelLoader = level => { if (level == 0) Scene0.Build(); };
 		var s = Scene0.Build();
 		s.menu.skip(false);

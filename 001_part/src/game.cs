@@ -246,9 +246,11 @@ public class game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Does not set gameover. jeep.Clear keeps the vehicle braked and swaps to the end screen.
+	/// Does not set gameover. jeep.Clear keeps the vehicle braked and swaps to the end screen. After a
+	/// failure, or once the level is cleared, it does nothing.
 	/// </summary>
 	public void NextLevel () {
+		if(gameover || nextLevel) return;
 		nextLevel = true;
 		
 		setTimer = true;
@@ -277,7 +279,7 @@ public class game : MonoBehaviour
 		levelCount = Application.levelCount;
 		currentLevel = Application.loadedLevel;
 		
-		if(currentLevel < levelCount)
+		if(currentLevel + 1 < levelCount)
 		{
 			// Stageenables keeps the highest unlocked index: finishing scene 3 stores 4 unless a
 			// higher value is already saved.

@@ -795,8 +795,8 @@ public class MainMenu : MonoBehaviour
 
         }
         // The increment happens after the save, so the stored value is the completed level, not
-        // the one about to be played.
-        currentLevel++;
+        // the one about to be played. After the last map it stays, and that level is played again.
+        if (currentLevel < maps.Length) currentLevel++;
     }
 
     public void GameStart()
