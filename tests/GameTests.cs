@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>001_part: driving, end states, parking and the level flow.</summary>
+/// <summary>The vehicle and the game rules: driving, end states, parking and the level flow.</summary>
 public class GameTests
 {
 	[Fact]

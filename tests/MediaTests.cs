@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-/// <summary>002_ImageEffects: animated and sliding buttons, click masks, music, sounds, animation, image effects.</summary>
+/// <summary>The menu part: animated and sliding buttons, click masks, music, sounds, animation, image effects.</summary>
 public class MediaTests
 {
 	static AnimationClip Clip(string name) => new AnimationClip { name = name, length = 1 };

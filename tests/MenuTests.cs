@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>002_ImageEffects: menu, levels, windows, touch buttons and the steering wheel.</summary>
+/// <summary>The menu part: menu, levels, windows, touch buttons and the steering wheel.</summary>
 public class MenuTests
 {
 	[Fact]
