@@ -84,7 +84,7 @@ public class ButtonControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
             parent = transform;
         }
     }
-    void initiatize()
+    void initialize()
     {
         if (!opened && createParent)
         {
@@ -148,16 +148,16 @@ public class ButtonControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         // it, so it stays where it was.
         RectTransform rectTransform = g.gameObject.AddComponent<RectTransform>();
 
-        RectTransform canvasRect = transform.GetComponent<RectTransform>() as RectTransform;
+        RectTransform buttonRect = transform.GetComponent<RectTransform>() as RectTransform;
 
-        rectTransform.sizeDelta = canvasRect.sizeDelta;
-        Vector2 pos = canvasRect.anchoredPosition;
-        rectTransform.anchoredPosition = canvasRect.anchoredPosition;
+        rectTransform.sizeDelta = buttonRect.sizeDelta;
+        Vector2 pos = buttonRect.anchoredPosition;
+        rectTransform.anchoredPosition = buttonRect.anchoredPosition;
         rectTransform.localPosition = buttonPos;
-        canvasRect.anchoredPosition = pos;
-        canvasRect.localPosition = Vector3.zero;
+        buttonRect.anchoredPosition = pos;
+        buttonRect.localPosition = Vector3.zero;
 
-        rectTransform.pivot = canvasRect.pivot;
+        rectTransform.pivot = buttonRect.pivot;
 
         state = 0;
 
@@ -172,7 +172,7 @@ public class ButtonControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         {
             if (transform.parent)
             {
-                initiatize();
+                initialize();
             }
         }
         else if (state == 0)

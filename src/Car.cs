@@ -49,7 +49,7 @@ public class Car : MonoBehaviour
 	public UIButtonControl buttons;
 	public SteeringWheel steeringWheel;
 	
-    private int i, j;
+    private int i, throttle;
 
 	public float originalWidth = 320;  // define here the original resolution
 	public float originalHeight = 480; // you used to create the GUI contents 
@@ -120,7 +120,7 @@ public class Car : MonoBehaviour
 		
 		int direction = 0;
 		
-		j = 0;
+		throttle = 0;
 		
 		//Keyboard/Buttons (Android) Control
 		if(rightpressed)
@@ -130,9 +130,9 @@ public class Car : MonoBehaviour
 		
 		// When both are held, backward wins over forward, just as right wins over left above.
 		if(backwarkpressed)
-			j = -1;
+			throttle = -1;
 		else if(forwardpressed)
-			j = 1;
+			throttle = 1;
 		
 		//Car Movement
 		if(Input.GetKey(KeyCode.Space) || clear == backPressed){
@@ -153,13 +153,13 @@ public class Car : MonoBehaviour
 			frontRight.brakeTorque = 0;
 			frontLeft.brakeTorque = 0;
 			
-			// Any end state cuts the drive. A j of -1 reverses the torque.
+			// Any end state cuts the drive. A throttle of -1 reverses the torque.
 			if((forwardpressed || backwarkpressed) && (crashed == false && lostObj == false && outOfTime == false && clear == false))
 			{
-				backRight.motorTorque = maxTorque * j;
-				backLeft.motorTorque = maxTorque * j;
-				frontRight.motorTorque = maxTorque * j;
-				frontLeft.motorTorque = maxTorque * j;
+				backRight.motorTorque = maxTorque * throttle;
+				backLeft.motorTorque = maxTorque * throttle;
+				frontRight.motorTorque = maxTorque * throttle;
+				frontLeft.motorTorque = maxTorque * throttle;
 			}else{
 				backRight.motorTorque = 0;
 				backLeft.motorTorque = 0;

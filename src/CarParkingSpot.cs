@@ -25,10 +25,10 @@ public class CarParkingSpot : MonoBehaviour
 			bounds = gameObject.GetComponent<Collider>().bounds;
 			// Parked needs at least four "carsensor" points inside this collider's axis-aligned
 			// world bounds.
-			GameObject[] GameObjects = GameObject.FindGameObjectsWithTag("carsensor");
+			GameObject[] sensors = GameObject.FindGameObjectsWithTag("carsensor");
 			
-			for (int k = 0;k < GameObjects.Length;k++) {
-				if (bounds.Contains(GameObjects[k].transform.position)){
+			for (int k = 0;k < sensors.Length;k++) {
+				if (bounds.Contains(sensors[k].transform.position)){
 					i++;
 				}
 			}

@@ -34,10 +34,10 @@ public class Garage : MonoBehaviour
 				bounds = gameObject.GetComponent<Collider>().bounds;
 				// The car needs four "carsensor" points inside the bounds and the trailer needs
 				// five "sensor" points. Either one must also be under 0.5 km/h.
-				GameObject[] GameObjects = GameObject.FindGameObjectsWithTag("carsensor");
+				GameObject[] sensors = GameObject.FindGameObjectsWithTag("carsensor");
 				
-				for (int k = 0;k < GameObjects.Length;k++) {
-					if (bounds.Contains(GameObjects[k].transform.position)){
+				for (int k = 0;k < sensors.Length;k++) {
+					if (bounds.Contains(sensors[k].transform.position)){
 						i++;
 						Debug.Log(i);
 					}
@@ -68,10 +68,10 @@ public class Garage : MonoBehaviour
 			
 			if(trailerObject){
 				bounds = gameObject.GetComponent<Collider>().bounds;
-				GameObject[] GameObjects = GameObject.FindGameObjectsWithTag("sensor");
+				GameObject[] sensors = GameObject.FindGameObjectsWithTag("sensor");
 				
-				for (int k = 0;k < GameObjects.Length;k++) {
-					if (bounds.Contains(GameObjects[k].transform.position)){
+				for (int k = 0;k < sensors.Length;k++) {
+					if (bounds.Contains(sensors[k].transform.position)){
 						j++;
 					}
 				}

@@ -44,11 +44,11 @@ public class SteeringWheel : MonoBehaviour
 		{
 			for(int index = 0; index < Input.touchCount; index++)
 			{
-				Vector3 positionS = (Vector3)Input.touches[index].position;
+				Vector3 touchPosition = (Vector3)Input.touches[index].position;
 				
-				if(positionS.x < Screen.width/2f)
+				if(touchPosition.x < Screen.width/2f)
 				{
-					position = positionS;pushing = true;		
+					position = touchPosition;pushing = true;		
 				}
 			}
 		}

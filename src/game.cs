@@ -33,7 +33,7 @@ public class game : MonoBehaviour
 	[HideInInspector]public bool carParked;
 	[HideInInspector]public bool trailerParked;
 	
-	private Car jeep;
+	private Car car;
 	private bool isTrailer;
 	
 	[HideInInspector]public bool connected;
@@ -98,8 +98,8 @@ public class game : MonoBehaviour
 		
 		PlayerPrefs.SetInt("cacheAds", 1);
 		
-		// The end-state methods rely on this Car and throw on jeep if none is found.
-		jeep = (Car)FindObjectOfType(typeof(Car));
+		// The end-state methods rely on this Car and throw on car if none is found.
+		car = (Car)FindObjectOfType(typeof(Car));
 	}
 	
 	public void rateIt(){
@@ -186,13 +186,13 @@ public class game : MonoBehaviour
 		
 		runTimer = false;
 		
-		jeep.gameover = true;
+		car.gameover = true;
 		camscript.gameover = true;
 		
 		gameover = true;
 		
 		// Sets the Car's flag so that no further motor torque is applied.
-		jeep.OutOfTime();
+		car.OutOfTime();
 		
 		tryAgain.render(true);
 		gameScreen.render(false);
@@ -204,7 +204,7 @@ public class game : MonoBehaviour
 			showads = true;
 		}
 		
-		jeep.gameover = true;
+		car.gameover = true;
 		camscript.gameover = true;
 		
 		gameover = true;
@@ -236,7 +236,7 @@ public class game : MonoBehaviour
 		
 		runTimer = false;
 		
-		jeep.gameover = true;
+		car.gameover = true;
 		camscript.gameover = true;
 
 		gameover = true;
@@ -246,7 +246,7 @@ public class game : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Does not set gameover. jeep.Clear keeps the vehicle braked and swaps to the end screen. After a
+	/// Does not set gameover. car.Clear keeps the vehicle braked and swaps to the end screen. After a
 	/// failure, or once the level is cleared, it does nothing.
 	/// </summary>
 	public void NextLevel () {
@@ -261,7 +261,7 @@ public class game : MonoBehaviour
 			showads = true;
 		}
 		
-		jeep.Clear();
+		car.Clear();
 	}
 	
 	public void RestartLevel () 
