@@ -148,7 +148,7 @@ public class ButtonControl : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         // it, so it stays where it was.
         RectTransform rectTransform = g.gameObject.AddComponent<RectTransform>();
 
-        RectTransform buttonRect = transform.GetComponent<RectTransform>() as RectTransform;
+        RectTransform buttonRect = transform.GetComponent<RectTransform>();
 
         rectTransform.sizeDelta = buttonRect.sizeDelta;
         Vector2 pos = buttonRect.anchoredPosition;

@@ -93,9 +93,6 @@ public class Car : MonoBehaviour
 	
 	void FixedUpdate () 
 	{
-		// Always true, so the brake test below simply checks whether clear is set.
-		bool backPressed = true;
-		
 		leftpressed = false;
 		rightpressed = false;
 		forwardpressed = false;
@@ -135,7 +132,7 @@ public class Car : MonoBehaviour
 			throttle = 1;
 		
 		//Car Movement
-		if(Input.GetKey(KeyCode.Space) || clear == backPressed){
+		if(Input.GetKey(KeyCode.Space) || clear){
 			// Braking also zeroes the motor torque, so once clear is set the vehicle stays braked
 			// whatever is pressed.
 			backLeft.brakeTorque = brakeTorque;
@@ -269,8 +266,7 @@ public class Car : MonoBehaviour
 	
 	void OnCollisionEnter (Collision col)
 	{
-		string tag = null;
-		tag = col.gameObject.tag;
+		string tag = col.gameObject.tag;
 		if(tag == "cone" || tag == "baricade" || tag == "fence" || tag == "pole" || tag == "wall" || tag == "block" || tag == "pipe" || tag == "Water"){
 					if(crashed == false){
 						Crashed();

@@ -26,9 +26,8 @@ public class Garage : MonoBehaviour
 			Bounds bounds;
 			float pspeed;
 			
-			GameObject carObject;
 			// If no object is tagged "car", carParked keeps its last value.
-			carObject = GameObject.FindGameObjectWithTag("car");
+			GameObject carObject = GameObject.FindGameObjectWithTag("car");
 			
 			if(carObject){
 				bounds = gameObject.GetComponent<Collider>().bounds;
@@ -63,8 +62,7 @@ public class Garage : MonoBehaviour
 			Bounds bounds;
 			float pspeed;
 			
-			GameObject trailerObject;
-			trailerObject = GameObject.FindGameObjectWithTag("trailer");
+			GameObject trailerObject = GameObject.FindGameObjectWithTag("trailer");
 			
 			if(trailerObject){
 				bounds = gameObject.GetComponent<Collider>().bounds;

@@ -103,15 +103,13 @@ public class PlayAnimation : MonoBehaviour
 
 	public void play(string name)
 	{
-		float seek = 0f;
-
 		if(!animation)
 			animation = GetComponent<Animation>();
 
 		animationName = name;
 		delay = animation[name].length;
 		
-		delta = seek;
+		delta = 0f;
 		animation[name].time = delta;
 		animation.Play(name);
 

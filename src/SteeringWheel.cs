@@ -44,7 +44,7 @@ public class SteeringWheel : MonoBehaviour
 		{
 			for(int index = 0; index < Input.touchCount; index++)
 			{
-				Vector3 touchPosition = (Vector3)Input.touches[index].position;
+				Vector3 touchPosition = Input.touches[index].position;
 				
 				if(touchPosition.x < Screen.width/2f)
 				{

@@ -31,7 +31,7 @@ public class UIButtonControl : MonoBehaviour
 		{
 			UIButton uiButton = button.GetComponent<UIButton>();
 			if(uiButton)
-				button.GetComponent<UIButton>().pushing=false;
+				uiButton.pushing=false;
 		}
 
 		if(Input.touchCount > 0)
@@ -41,9 +41,9 @@ public class UIButtonControl : MonoBehaviour
 				foreach (Transform button in buttons) 
 				{
 					Vector3 position1 = button.position;
-					Vector3 position2 = (Vector3)Input.touches[index].position;
+					Vector3 position2 = Input.touches[index].position;
 					// Keeps the last touch; with no touches it keeps the previous value.
-					position= (Vector3) Input.touches[index].position;
+					position= Input.touches[index].position;
 					pushing = true;
 
 					// Compares button position directly with touch pixels, so buttons sit in

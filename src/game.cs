@@ -86,10 +86,7 @@ public class game : MonoBehaviour
 		// Scene 0 never looks for a trailer. In other scenes, a "trailer"-tagged object means both
 		// car and trailer must be parked to finish.
 		if(Application.loadedLevel != 0){
-			GameObject t;
-			
-			t = GameObject.FindGameObjectWithTag("trailer");
-			if(t) isTrailer = true;
+			if(GameObject.FindGameObjectWithTag("trailer")) isTrailer = true;
 		}
 		
 		ispaused = false;
@@ -98,7 +95,7 @@ public class game : MonoBehaviour
 		
 		PlayerPrefs.SetInt("cacheAds", 1);
 		
-		// The end-state methods rely on this Car and throw on car if none is found.
+		// The end-state methods rely on this Car and throw if none is found.
 		car = (Car)FindObjectOfType(typeof(Car));
 	}
 	
@@ -114,10 +111,8 @@ public class game : MonoBehaviour
 	}
 	
 	void Update() {
-		var done = true;
 		// The label shows min and sec from the previous frame, because they are recomputed below.
-		var success = FormatTime ();
-		timerText.text = success;
+		timerText.text = FormatTime ();
 		// Instructions //
 		
 		if(ispaused == false){
@@ -159,11 +154,11 @@ public class game : MonoBehaviour
 			}
 			
 			if(isTrailer){
-				if(carParked == done && trailerParked == done){
+				if(carParked && trailerParked){
 					NextLevel();
 				}
 			}else{
-				if(carParked == done){
+				if(carParked){
 					NextLevel();
 				}
 			}
@@ -271,13 +266,8 @@ public class game : MonoBehaviour
 	
 	public void LoadNewLevel () 
 	{
-		int levelCount;
-		levelCount = 0;
-		int currentLevel;
-		currentLevel = 0;
-		
-		levelCount = Application.levelCount;
-		currentLevel = Application.loadedLevel;
+		int levelCount = Application.levelCount;
+		int currentLevel = Application.loadedLevel;
 		
 		if(currentLevel + 1 < levelCount)
 		{
@@ -310,13 +300,11 @@ public class game : MonoBehaviour
 		
 		GUI.skin = skin;
 		
-		var success = FormatTime ();
-		
 		// Gameover //
 
 		if(gameover == false){	
 			// Time Left //
-			GUI.Label(new Rect(0,0,0,0),success,"time");
+			GUI.Label(new Rect(0,0,0,0),FormatTime (),"time");
 			
 			// Show Car Parking Space //			
 			if(carParked == false)
